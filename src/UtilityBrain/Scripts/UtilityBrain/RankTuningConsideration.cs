@@ -5,7 +5,7 @@ using UnityEngine;
 namespace UtilityBrain
 {
 	/// <summary>
-	/// Allows for tuning the rankValue of an option.
+	/// Allows for tuning the rank of an option.
 	/// </summary>
 	[Group("UtilityBrain.General")]
 	public class RankTuningConsideration : ConsiderationAdapter
